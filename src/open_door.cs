@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class open_door : MonoBehaviour {
+
+	public float DoorCloseAngle ;
+	public float DoorOpenAngle=110.0f ;
+	/// <summary>
+	/// A key name as read by Input.GetKeyDown.
+	/// </summary>
+	public string defined_key ="e";
+	public bool open;
+	public bool enter;
+	public float smooth =2.0f;
+
+	void Update()
+	{
+		if(open){
+			Quaternion targetOpenRotation = Quaternion.Euler(transform.localRotation.x,DoorOpenAngle,transform.localRotation.z);
+			// Each frame moves a fraction of the remaining turn, so the door eases in. With smooth
+			// 2 at 60 fps that is about 3%.
+			transform.localRotation = Quaternion.Slerp(transform.localRotation,targetOpenRotation, Time.deltaTime * smooth);
+		}
+		if(!open){
+			Quaternion targetCloseRotation = Quaternion.Euler(transform.localRotation.x,DoorCloseAngle,transform.localRotation.z);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation,targetCloseRotation, Time.deltaTime * smooth);
+		}
+
+		// The key toggles only while the Player is inside the trigger.
+		if (enter)
+		{ 
+				if(Input.GetKeyDown(defined_key))
+				{	
+				open=!open;
+				}			
+		}
+
+	}
+
+	void OnTriggerEnter(Collider other)
+	{
+		if (other.gameObject.tag == "Player")
+		{
+			enter = true;
+		}
+	}
+
+
+	void OnTriggerExit(Collider other)
+	{
+		if (other.gameObject.tag == "Player")
+		{
+			enter = false;
+		}
+	}
+}
