@@ -34,8 +34,7 @@ public class AudioScript : MonoBehaviour
 	}
 	public void RateGame()
 	{
-
-
+		Application.OpenURL ("https://play.google.com/store/apps/details?id=" + Application.identifier);
 	}
 	public void OpenDeveloperPage()
 	{

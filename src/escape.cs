@@ -36,21 +36,22 @@ public class escape : MonoBehaviour {
 	public void quit() {
 		Application.Quit ();
 	}
-	/// <summary>
-	/// Leaves isQuit set, so the next Escape press runs the closing branch before another press can
-	/// reopen the panel.
-	/// </summary>
 	public void noquit() {
+		isQuit = false;
 		quitpanal.gameObject.SetActive (false);
 	}
 	public void setting() {
 		issetting = true;
+		ishelp = false;
+		isQuit = false;
 		set.gameObject.SetActive (true);
 		helpPanel.gameObject.SetActive (false);
 		quitpanal.gameObject.SetActive (false);
 	}
 	public void help() {
 		ishelp = true;
+		issetting = false;
+		isQuit = false;
 		set.gameObject.SetActive (false);
 		helpPanel.gameObject.SetActive (true);
 		quitpanal.gameObject.SetActive (false);

@@ -31,8 +31,6 @@ public class mainmenu : MonoBehaviour {
 	void Start () {
 		geoselection.gameObject.SetActive (false);
 		levelselection1.gameObject.SetActive (false);
-		// Button 10 is not hidden here, so it stays in whatever state the scene saved it unless
-		// level reaches 10.
 		LevelButton2.gameObject.SetActive (false);
 		LevelButton3.gameObject.SetActive (false);
 		LevelButton4.gameObject.SetActive (false);
@@ -41,6 +39,7 @@ public class mainmenu : MonoBehaviour {
 		LevelButton7.gameObject.SetActive (false);
 		LevelButton8.gameObject.SetActive (false);
 		LevelButton9.gameObject.SetActive (false);
+		LevelButton10.gameObject.SetActive (false);
 
 
 		// A missing key reads as 0, so on first run only the first level stays available.

@@ -37,6 +37,7 @@ public class menum2 : MonoBehaviour {
 		LevelButton7.gameObject.SetActive (false);
 		LevelButton8.gameObject.SetActive (false);
 		LevelButton9.gameObject.SetActive (false);
+		LevelButton10.gameObject.SetActive (false);
 
 
 		// A missing key reads as 0, leaving only the first level button active.

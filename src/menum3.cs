@@ -33,6 +33,7 @@ public class menum3 : MonoBehaviour {
 		LevelButton7.gameObject.SetActive (false);
 		LevelButton8.gameObject.SetActive (false);
 		LevelButton9.gameObject.SetActive (false);
+		LevelButton10.gameObject.SetActive (false);
 
 
 		// A missing key reads as 0, so only level one is available until progress is saved.
