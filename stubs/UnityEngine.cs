@@ -123,7 +123,7 @@ namespace UnityEngine
 				return new Vector3 (Angle (Math.Asin (Math.Clamp (-f.y, -1, 1))), Angle (Math.Atan2 (f.x, f.z)), Angle (Math.Atan2 (r.y, u.y)));
 			}
 		}
-		static float Angle (double radians) { return Mathf.Repeat ((float)Math.Round (radians / Mathf.Deg, 4), 360); }
+		static float Angle (double radians) { return Mathf.Repeat ((float)(radians / Mathf.Deg), 360); }
 		public override string ToString () { return eulerAngles.ToString (); }
 	}
 

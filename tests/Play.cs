@@ -13,7 +13,16 @@ static class Play
 	public const string Menu = "wait 8.1\n";
 
 	/// <summary>From the start to the game scene on level 1 of region 1.</summary>
-	public const string Game = Menu + "click Play\nclick Region1\nclick LevelButton1\nwait 6.1\n";
+	public static readonly string Game = Level (1, 1);
+
+	/// <summary>From the start to the game scene on a level of a region, unlocked by finishing the one before.</summary>
+	public static string Level (int region, int level)
+	{
+		string start = Menu + "click Play\nclick Region" + region + "\nclick LevelButton1\nwait 6.1\n";
+		if (level == 1)
+			return start;
+		return start + "enter Finish" + (level - 1) + "\nclick Menu\n" + Menu + "click Play\nclick Region" + region + "\nclick LevelButton" + level + "\nwait 6.1\n";
+	}
 
 	public static string Run (string commands)
 	{
@@ -28,5 +37,15 @@ static class Play
 
 	public static string Text (string name) { return Find (name).GetComponent<Text> ().text; }
 
+	public static WheelCollider Wheel (string name) { return Find (name).GetComponent<WheelCollider> (); }
+
+	/// <summary>How many lines of the output are this line.</summary>
 	public static int Count (string output, string line) { return output.Split ('\n').Count (l => l.Trim () == line); }
+
+	/// <summary>The heading, in degrees from +z toward +x, of the direction that a rotation turns forward to.</summary>
+	public static float Heading (Quaternion rotation)
+	{
+		Vector3 f = rotation * Vector3.forward;
+		return (float)(System.Math.Atan2 (f.x, f.z) * 180 / System.Math.PI);
+	}
 }
