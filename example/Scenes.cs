@@ -194,7 +194,12 @@ public static class Scenes
 		door.AddComponent<open_door> ();
 
 		CameraFollow follow = Make ("Camera").AddComponent<CameraFollow> ();
-		follow.target = new[] { bus.transform, Make ("CameraPoint1").transform, Make ("CameraPoint2").transform, Make ("CameraPoint3").transform };
+		follow.target = new Transform[4];
+		follow.target[0] = bus.transform;
+		for (int i = 1; i <= 3; i++) {
+			follow.target[i] = Make ("CameraPoint" + i).transform;
+			follow.target[i].position = new Vector3 (-50 * i, 20, 0);
+		}
 		Button ("Camera", hud, follow.change);
 	}
 
