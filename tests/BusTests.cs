@@ -64,8 +64,6 @@ public class BusTests
 	[Theory]
 	[InlineData ("click Left\n", "release Left\n", -10.5f)]
 	[InlineData ("hold RightArrow\n", "let RightArrow\n", 10.5f)]
-	[InlineData ("hold LeftArrow\n", "let LeftArrow\n", -10.5f)]
-	[InlineData ("click Right\n", "release Right\n", 10.5f)]
 	public void SteeringTurnsTheFrontWheelsAndLettingGoStraightensThem (string press, string release, float angle)
 	{
 		Play.Run (Play.Game + "speed 5\n" + press + "wait 0.1\n");

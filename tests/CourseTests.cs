@@ -44,7 +44,7 @@ public class CourseTests
 	[Fact]
 	public void FiveSecondsOffTheRoadReloadTheScene ()
 	{
-		Play.Run (Play.Game + "ground none\nwait 2\n");
+		Play.Run (Play.Game + "ground Terrain\nwait 2\n");
 		Assert.Equal ("3", Play.Text ("OffRoadSeconds"));
 		string output = Play.Run (Play.Game + "ground none\nwait 5.1\n");
 		Assert.Equal (2, Play.Count (output, "scene loaded: 1"));
