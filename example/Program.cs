@@ -45,7 +45,7 @@ public static class Program
 
 	static void Command (string verb, string name, string wheel)
 	{
-		GameObject bus = Find ("Bus");
+		GameObject bus = Find ("Bus"), target = name == null ? null : Find (name);
 		switch (verb) {
 		case "click":
 		case "release":
@@ -75,13 +75,13 @@ public static class Program
 			break;
 		case "enter":
 		case "leave":
-			if (Find (name) == null || bus == null)
+			if (target == null || bus == null)
 				Console.WriteLine ("no object " + (bus == null ? "Bus" : name));
 			else
-				Engine.Trigger (Find (name), bus.GetComponent<Collider> (), verb == "enter");
+				Engine.Trigger (target, bus.GetComponent<Collider> (), verb == "enter");
 			break;
 		case "ground":
-			Collider ground = name == "none" ? null : Find (name)?.GetComponent<Collider> ();
+			Collider ground = target?.GetComponent<Collider> ();
 			foreach (WheelCollider w in Engine.objects.Where (o => wheel == null || o.name == wheel).Select (o => o.GetComponent<WheelCollider> ()).Where (w => w != null))
 				w.ground = ground;
 			break;
@@ -98,10 +98,10 @@ public static class Program
 		case "show":
 			if (name == null)
 				ShowScene ();
-			else if (Find (name) == null)
+			else if (target == null)
 				Console.WriteLine ("no object " + name);
 			else
-				Show (Find (name));
+				Show (target);
 			break;
 		default:
 			Console.WriteLine ("unknown command " + verb);
