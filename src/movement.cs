@@ -510,6 +510,8 @@ public class movement : MonoBehaviour
            BackLeftCollider.motorTorque = -.55f;
            FrontRightCollider.motorTorque = -.55f;
           FrontLeftCollider.motorTorque = -.55f;
+           BackRightCollider.brakeTorque = 0f;
+           BackLeftCollider.brakeTorque = 0f;
 
 		}
 		else

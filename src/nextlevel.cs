@@ -58,10 +58,11 @@ public class nextlevel: MonoBehaviour {
 			}
 			levelcomp.gameObject.SetActive (true);
 		}
-		// Runs for any collider, including non-player ones, and sets timeScale to 0, so play stays
-		// paused until something resets it.
-		AdsManager.SharedObject ().ShowBanner ();
-		AdsManager.SharedObject ().ShowAdmobInterstitial ();
-		Time.timeScale = 0;
+		// For the Player only, sets timeScale to 0, so play stays paused until something resets it.
+		if (other.gameObject.tag == "Player") {
+			AdsManager.SharedObject ().ShowBanner ();
+			AdsManager.SharedObject ().ShowAdmobInterstitial ();
+			Time.timeScale = 0;
+		}
 	}
 }

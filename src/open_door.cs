@@ -15,13 +15,13 @@ public class open_door : MonoBehaviour {
 	void Update()
 	{
 		if(open){
-			Quaternion targetOpenRotation = Quaternion.Euler(transform.localRotation.x,DoorOpenAngle,transform.localRotation.z);
+			Quaternion targetOpenRotation = Quaternion.Euler(transform.localEulerAngles.x,DoorOpenAngle,transform.localEulerAngles.z);
 			// Each frame moves a fraction of the remaining turn, so the door eases in. With smooth
 			// 2 at 60 fps that is about 3%.
 			transform.localRotation = Quaternion.Slerp(transform.localRotation,targetOpenRotation, Time.deltaTime * smooth);
 		}
 		if(!open){
-			Quaternion targetCloseRotation = Quaternion.Euler(transform.localRotation.x,DoorCloseAngle,transform.localRotation.z);
+			Quaternion targetCloseRotation = Quaternion.Euler(transform.localEulerAngles.x,DoorCloseAngle,transform.localEulerAngles.z);
 			transform.localRotation = Quaternion.Slerp(transform.localRotation,targetCloseRotation, Time.deltaTime * smooth);
 		}
 

@@ -22,6 +22,15 @@ public class CourseTests
 	}
 
 	[Fact]
+	public void AnotherColliderAtAFinishLineLeavesPlayGoing ()
+	{
+		Play.Run (Play.Game);
+		Engine.Trigger (Play.Find ("Finish1"), new GameObject ("Car").AddComponent<Collider> (), true);
+		Assert.Equal (1, Time.timeScale);
+		Assert.False (Play.Shows ("LevelComplete"));
+	}
+
+	[Fact]
 	public void TheCheckpointCountdownReloadsTheSceneAtZero ()
 	{
 		string level = Play.Level (1, 9);
@@ -81,6 +90,19 @@ public class CourseTests
 		Assert.Equal (0, Play.Heading (Play.Find ("Door").transform.rotation), 2);
 		Play.Run (Play.Game + "enter Door\nleave Door\nkey E\nwait 3\n");
 		Assert.Equal (0, Play.Heading (Play.Find ("Door").transform.rotation), 2);
+	}
+
+	[Fact]
+	public void ATiltedDoorKeepsItsTiltAsItOpens ()
+	{
+		Play.Run (Play.Game + "enter Door\n");
+		Transform door = Play.Find ("Door").transform;
+		door.localRotation = Quaternion.Euler (0, 0, 10);
+		Engine.Press (KeyCode.E);
+		for (int i = 0; i < 150; i++)
+			Engine.Frame (Engine.fixedDeltaTime);
+		Assert.Equal (10, door.localEulerAngles.z, 1);
+		Assert.InRange (Play.Heading (door.rotation), 109, 110.01f);
 	}
 
 	[Fact]
