@@ -287,7 +287,7 @@ public class movement : MonoBehaviour
         brk = true;
         turn = false;
         // Puts the rigidbody's centre of mass at the car's local origin.
-        GetComponent<Rigidbody>().GetComponent<Rigidbody>().centerOfMass = new Vector3(0, 0, 0);
+        GetComponent<Rigidbody>().centerOfMass = Vector3.zero;
         text = obj.GetComponent<Text>();
         speed = objspeed.GetComponent<Text>();
         fivesec = obj5sec.GetComponent<Text>();
@@ -312,7 +312,7 @@ public class movement : MonoBehaviour
 
             // Inside FixedUpdate, Time.deltaTime is the fixed step, so this drains one unit per
             // second of game time. At a 0.02 s step, 1500 takes 75000 steps to reach zero.
-            timeleft -= (Time.deltaTime * 1f);
+            timeleft -= Time.deltaTime;
             fivesec.text = timeleft.ToString("F0");
             if (timeleft <= 0)
             {
@@ -357,8 +357,8 @@ public class movement : MonoBehaviour
         if (GetComponent<Rigidbody>().velocity.magnitude > 25)
             GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity.normalized * 25;
         // Converts m/s to km/h. For example, 25 m/s * 3.6 = 90.
-        var speedd = 3.6f * GetComponent<Rigidbody>().velocity.magnitude;
-        timer -= Time.deltaTime * 1f;
+        var kmh = 3.6f * GetComponent<Rigidbody>().velocity.magnitude;
+        timer -= Time.deltaTime;
         text.text = timer.ToString("F0");
         // The level timer expires just under 0.1 rather than at 0, so the label never shows a
         // negative value. If Start matched no level, timer stays at its default 0 and the level
@@ -378,11 +378,9 @@ public class movement : MonoBehaviour
             levelfailed.gameObject.SetActive(true);
         }
 
-        string strspeed = (speedd).ToString("F0");
-        speed.text = strspeed + string.Empty;
-        var Vel = GetComponent<Rigidbody>().velocity;
+        speed.text = kmh.ToString("F0");
         // Local z is the speed along the car's forward axis. Negative means rolling backwards.
-        localVel = transform.InverseTransformDirection(Vel);
+        localVel = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
         if (isup == true || v > 0)
         {
             // Pressing forward while still rolling backwards faster than 1 m/s sets brk, so
@@ -574,12 +572,11 @@ public class movement : MonoBehaviour
 
     /// <summary>
     /// Zeroes the velocity and hides every overlay before doublestart places the car again.
-    /// Multiplying by 0 gives a zero vector even when the car is at rest.
     /// </summary>
     public void restart()
     {
         timeleft = 1500f;
-        GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity.normalized * 0;
+        GetComponent<Rigidbody>().velocity = Vector3.zero;
         levelcomp.gameObject.SetActive(false);
         pause.gameObject.SetActive(false);
         levelfailed.gameObject.SetActive(false);
@@ -599,7 +596,7 @@ public class movement : MonoBehaviour
             level = PlayerPrefs.GetInt("playlevel");
             level++;
             PlayerPrefs.SetInt("playlevel", level);
-            GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity.normalized * 0;
+            GetComponent<Rigidbody>().velocity = Vector3.zero;
             doublestart();
         }
         else if (PlayerPrefs.GetString("mode") == "s")
@@ -607,7 +604,7 @@ public class movement : MonoBehaviour
             level = PlayerPrefs.GetInt("playlevel2");
             level++;
             PlayerPrefs.SetInt("playlevel2", level);
-            GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity.normalized * 0;
+            GetComponent<Rigidbody>().velocity = Vector3.zero;
             doublestart();
         }
         else if (PlayerPrefs.GetString("mode") == "d")
@@ -615,7 +612,7 @@ public class movement : MonoBehaviour
             level = PlayerPrefs.GetInt("playlevel3");
             level++;
             PlayerPrefs.SetInt("playlevel3", level);
-            GetComponent<Rigidbody>().velocity = GetComponent<Rigidbody>().velocity.normalized * 0;
+            GetComponent<Rigidbody>().velocity = Vector3.zero;
             doublestart();
         }
         levelcomp.gameObject.SetActive(false);
@@ -921,7 +918,7 @@ public class movement : MonoBehaviour
 
         brk = true;
         turn = false;
-        GetComponent<Rigidbody>().GetComponent<Rigidbody>().centerOfMass = new Vector3(0, 0, 0);
+        GetComponent<Rigidbody>().centerOfMass = Vector3.zero;
         text = obj.GetComponent<Text>();
         speed = objspeed.GetComponent<Text>();
         fivesec = obj5sec.GetComponent<Text>();

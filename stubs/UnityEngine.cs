@@ -97,6 +97,7 @@ namespace UnityEngine
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		internal N.Vector3 n { get { return new N.Vector3 (x, y, z); } }
+		public static Vector3 zero { get { return new Vector3 (); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 		public float magnitude { get { return n.Length (); } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this * (1 / m) : new Vector3 (); } }
