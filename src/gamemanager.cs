@@ -13,7 +13,7 @@ public class gamemanager : MonoBehaviour {
 	public GameObject obj;
 	public GameObject checkpoint;
 	private Text text;
-	private Text ct;
+	private Text checkpointText;
 	public int timerSeconds;
 	// Use this for initialization
 	void Start () {
@@ -22,8 +22,8 @@ public class gamemanager : MonoBehaviour {
 	    timer = 70f;  
 		text = obj.GetComponent<Text> ();
 		text.text = timeleft.ToString ();
-		ct = checkpoint.GetComponent<Text> ();
-		ct.text = "70";
+		checkpointText = checkpoint.GetComponent<Text> ();
+		checkpointText.text = "70";
 		timerSeconds = 70;
 	}
 	// Update is called once per frame
@@ -38,15 +38,14 @@ public class gamemanager : MonoBehaviour {
 		// The cast truncates, so 0.9 shows as 0 and the reload fires as soon as the timer drops
 		// below 1 second.
 		timerSeconds = (int)timer;
-		ct.text =timerSeconds.ToString();
+		checkpointText.text =timerSeconds.ToString();
 		if (timerSeconds <= 0) {
 			Application.LoadLevel (Application.loadedLevel);
 		}
 
 		if (isoffroad () == true) {
 			timeleft -= Time.deltaTime;
-			int a = (int)timeleft;
-			text.text = a.ToString ();
+			text.text = ((int)timeleft).ToString ();
 			if (timeleft <= 0) {
 				Application.LoadLevel (Application.loadedLevel);
 			}
@@ -58,18 +57,18 @@ public class gamemanager : MonoBehaviour {
 	/// "road".
 	/// </summary>
 	bool isoffroad() {
-		WheelHit hit;
-		m.FrontRightCollider.GetGroundHit (out hit);
-		WheelHit hit1;
-		m.FrontLeftCollider.GetGroundHit(out hit1);
-		WheelHit hit2;
-		m.BackRightCollider.GetGroundHit(out hit2);
-		WheelHit hit3;
-		m.BackLeftCollider.GetGroundHit(out hit3);
-		if (hit.collider == null || hit.collider.tag != "road") {
-			if (hit1.collider == null || hit1.collider.tag != "road") {
-				if (hit2.collider == null || hit2.collider.tag != "road") {
-					if (hit3.collider == null || hit3.collider.tag != "road") {
+		WheelHit wfr;
+		m.FrontRightCollider.GetGroundHit (out wfr);
+		WheelHit wfl;
+		m.FrontLeftCollider.GetGroundHit(out wfl);
+		WheelHit wbr;
+		m.BackRightCollider.GetGroundHit(out wbr);
+		WheelHit wbl;
+		m.BackLeftCollider.GetGroundHit(out wbl);
+		if (wfr.collider == null || wfr.collider.tag != "road") {
+			if (wfl.collider == null || wfl.collider.tag != "road") {
+				if (wbr.collider == null || wbr.collider.tag != "road") {
+					if (wbl.collider == null || wbl.collider.tag != "road") {
 						return true;
 					}
 				}
