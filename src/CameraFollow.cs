@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CameraFollow : MonoBehaviour {
 	public Transform[] target;
-	private Transform t;
+	private Transform currentTarget;
 	private int index;
 	public float distance = 10.0f;
 	public float height = 5.0f;
@@ -14,7 +14,7 @@ public class CameraFollow : MonoBehaviour {
 	public float rotationDamping = 3.0f;
 	// Use this for initialization
 	void Start () {
-		t = target[0];
+		currentTarget = target[0];
 	}
 	// Update is called once per frame
 	void Update () {
@@ -26,25 +26,25 @@ public class CameraFollow : MonoBehaviour {
 	/// </summary>
 	public void change() {
 		index = index + 1;
-		t = target [index];
+		currentTarget = target [index];
 		if (index > 2) {
 			index = -1;
 		}
 	}
 	void LateUpdate () {
-		if (!t)
+		if (!currentTarget)
 			return;
-		float wa = t.eulerAngles.y;
-		float wh = t.position.y + height;
-		float ca = transform.eulerAngles.y;
-		float ch = transform.position.y;
-		ca = Mathf.LerpAngle (ca, wa, rotationDamping * Time.deltaTime);
-		ch = Mathf.Lerp (ch, wh, heightDamping * Time.deltaTime);
-		Quaternion rotation = Quaternion.Euler (0, ca, 0);
-		transform.position = t.position;
+		float wantedRotationAngle = currentTarget.eulerAngles.y;
+		float wantedHeight = currentTarget.position.y + height;
+		float currentRotationAngle = transform.eulerAngles.y;
+		float currentHeight = transform.position.y;
+		currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+		Quaternion rotation = Quaternion.Euler (0, currentRotationAngle, 0);
+		transform.position = currentTarget.position;
 		// Uses only the eased yaw, so the camera stays level behind the target.
 		transform.position -= rotation * Vector3.forward * distance;
-		transform.position = new Vector3 (transform.position.x, ch, transform.position.z);
-		transform.LookAt (t);
+		transform.position = new Vector3 (transform.position.x, currentHeight, transform.position.z);
+		transform.LookAt (currentTarget);
 	}
 }
