@@ -5,7 +5,7 @@ public class settings : MonoBehaviour
 
 	public GameObject set;
 
-	bool isQuit = false;
+	bool issetting = false;
 	void Start () 
 	{	
 	
@@ -16,7 +16,7 @@ public class settings : MonoBehaviour
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			// Escape hides the panel only after setting() has run once.
-			if(isQuit)
+			if(issetting)
 			{
 				set.gameObject.SetActive(false);
 			}
@@ -24,7 +24,7 @@ public class settings : MonoBehaviour
 	}
 	public void setting()
 	{
-		isQuit=true;
+		issetting=true;
 		set.gameObject.SetActive (true);
 	}
 }
