@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The game scene's jobs of the bus.</summary>
+/// <summary>What the bus does in the game scene.</summary>
 public class BusTests
 {
 	[Theory]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game scene's jobs of the course.</summary>
+/// <summary>What the course does in the game scene.</summary>
 public class CourseTests
 {
 	[Theory]

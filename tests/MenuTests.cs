@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The menu scene's jobs.</summary>
+/// <summary>What the menu scene does.</summary>
 public class MenuTests
 {
 	[Fact]
